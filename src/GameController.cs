@@ -61,7 +61,7 @@ public class GameController : MonoBehaviour
 		print ("oldDate:"+oldDate);
 
 		difference = difference + currentDate.Subtract(oldDate);
-		minus += difference.Minutes;
+		minus += (int)difference.TotalMinutes;
 
 		PlayerPrefs.SetInt("dif",minus);
 
