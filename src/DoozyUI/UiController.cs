@@ -248,8 +248,10 @@ public class UiController : MonoBehaviour {
 			yield return null;
 		}
 
-		// The loop stops before progress reaches 1, so the score is set to the exact target here.
+		// The loop stops before progress reaches 1, so the score is set to the exact target here,
+		// and OnGUI shows it for one more frame before the count stops.
 		score = target;
+		yield return null;
 		isBigWin = false;
 	}
 
