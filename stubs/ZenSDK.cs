@@ -22,9 +22,10 @@ public class ZenSDK
 
     public void ShowLeaderboard()
     {
+        Debug.Log("ZenSDK shows the leaderboard");
         foreach (KeyValuePair<string, int> score in scores)
         {
-            Debug.Log("ZenSDK leaderboard " + score.Key + ": " + score.Value);
+            Debug.Log("  " + score.Key + ": " + score.Value);
         }
     }
 
