@@ -77,6 +77,11 @@ public static class Game
         dice.btnLac = new GameObject("BtnLac");
         dice.txt_NhaCai = new GameObject("NhaCai");
         dice.txt_HayDatCuoc = new GameObject("HayDatCuoc");
+        // Laid out for the shut bowl, as DoiHinhBTN does: the open button is parked below the screen.
+        dice.btnMo.transform.position = new Vector3(6, -8, -1);
+        dice.btnLac.transform.position = new Vector3(6, -4, -1);
+        dice.txt_NhaCai.transform.position = new Vector3(0, 4, -1);
+        dice.txt_HayDatCuoc.transform.position = new Vector3(0, 8, -1);
 
         dice.botController = new GameObject("Bot").AddComponent<BotController>();
         dice.botController.Bot = new List<BotController>();
@@ -149,10 +154,20 @@ public static class Game
         return (int)Math.Round(seconds / Dt);
     }
 
-    /// <summary>The pointer held over the target for that many frames; pressed on the first when down is set.</summary>
+    /// <summary>
+    /// The pointer held over the target for that many frames; pressed on the first when down is set.
+    /// Like the engine, the host reaches only what is on screen.
+    /// </summary>
     static void Press(GameObject target, int frames, bool down)
     {
         if (target == null) return;
+        Camera camera = GameObject.Find("Main Camera").GetComponent<Camera>();
+        Vector3 at = target.transform.position - camera.transform.position;
+        if (Math.Abs(at.y) > camera.orthographicSize || Math.Abs(at.x) > camera.orthographicSize * Screen.width / Screen.height)
+        {
+            Console.WriteLine(target.name + " is off screen");
+            return;
+        }
         Input.mouseHeld = true;
         for (int i = 0; i < frames; i++)
         {
