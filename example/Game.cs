@@ -27,8 +27,15 @@ public static class Game
         ("BotTripbles", "BotTripble", 1, 6)
     };
 
-    /// <summary>Builds the scene into the engine's empty world; its scripts wake on the next frame.</summary>
-    public static void Build()
+    /// <summary>Launches the game: builds the scene into the engine's empty world, then steps its first frame.</summary>
+    public static void Launch()
+    {
+        Build();
+        Host.Step(Dt);
+    }
+
+    /// <summary>Builds the scene; its scripts wake on the next frame.</summary>
+    static void Build()
     {
         Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
 
@@ -219,8 +226,7 @@ public static class Program
     /// <summary>Launches the scene, then reads one command a line and prints the status after each.</summary>
     public static void Main()
     {
-        Game.Build();
-        Host.Step(Game.Dt);
+        Game.Launch();
         Console.WriteLine(Game.Status());
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)

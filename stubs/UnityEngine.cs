@@ -604,7 +604,7 @@ namespace UnityEngine
             foreach (Invocation invocation in invokes.Where(i => i.due <= clock).OrderBy(i => i.due).ToList())
             {
                 invokes.Remove(invocation);
-                if (!invocation.owner.gameObject.destroyed) Send(invocation.owner, invocation.method);
+                Send(invocation.owner, invocation.method);
             }
             foreach (Routine routine in routines.Where(r => frame > r.frame && clock >= r.wakeAt).ToList())
             {

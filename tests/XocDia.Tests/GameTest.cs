@@ -21,8 +21,7 @@ public abstract class GameTest
     protected static void Launch()
     {
         Host.Clear();
-        Game.Build();
-        Host.Step(Game.Dt);
+        Game.Launch();
     }
 
     protected static bool Shown(string element)

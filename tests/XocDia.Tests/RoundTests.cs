@@ -89,8 +89,7 @@ public class RoundTests : GameTest
         Host.Clear();
         Screen.width = 1024;
         Screen.height = 768;
-        Game.Build();
-        Host.Step(Game.Dt);
+        Game.Launch();
         Assert.Equal(6.7f, GameController.instance.mainCamera.orthographicSize);
     }
 }
