@@ -126,6 +126,9 @@ public static class Game
             case "click":
                 Find(words[1..^1])?.SendMessage(words[^1]);
                 break;
+            case "event":
+                UIManager.SendGameEvent(words[1]);
+                break;
             case "ads":
                 ZenSDK.instance.videoReady = words[1] == "on";
                 break;

@@ -110,6 +110,24 @@ public class MoneyTests : GameTest
     }
 
     [Fact]
+    public void TheGameEventsVideoFalseAndResumeGameResumePlay()
+    {
+        PlayerPrefs.SetInt("dif", 12);
+        LoseEverything(false);
+        Assert.Equal(GameController.State.GAMEOVER, GameController.instance.gameState);
+        Game.Run("event VideoFalse");
+        Assert.True(!Shown("PhaiDoiThoiGian") && !Shown("OverLay") && Shown("InGameHuD"));
+        Assert.Equal(GameController.State.PLAY, GameController.instance.gameState);
+        Assert.Equal(1f, Time.timeScale);
+
+        Game.Run("click UI Menu");
+        Assert.Equal(0f, Time.timeScale);
+        Game.Run("event ResumeGame");
+        Assert.Equal(GameController.State.PLAY, GameController.instance.gameState);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void TheWholeMinutesAwayAddUpAtTheNextLaunch()
     {
         PlayerPrefs.SetInt("dif", 10);
