@@ -56,7 +56,7 @@ public class GameController : MonoBehaviour
 
 	private void Start(){
 		currentDate = System.DateTime.Now;
-		long sysDateLong = System.Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+		long sysDateLong = System.Convert.ToInt64(PlayerPrefs.GetString("sysString", currentDate.ToBinary().ToString()));
 		System.DateTime oldDate = System.DateTime.FromBinary(sysDateLong);
 		print ("oldDate:"+oldDate);
 
