@@ -21,7 +21,6 @@ public class UiController : MonoBehaviour {
 	public int score;
 	public GameObject popup;
 	public GameObject help;
-	private static Dictionary<string, int> lh;
 
 	void Awake () {
 		instance = this;
