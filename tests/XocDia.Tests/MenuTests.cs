@@ -3,7 +3,7 @@ using DoozyUI;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9, 10 and 11: the Escape key and the menu, the settings, and the service buttons.</summary>
+/// <summary>The Escape key and the menu, the settings, and the service buttons.</summary>
 public class MenuTests : GameTest
 {
     static GameController.State State()

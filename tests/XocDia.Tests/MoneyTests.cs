@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 7 and 8: the big win, running out of money, and the minutes spent away.</summary>
+/// <summary>The big win, running out of money, and the minutes spent away.</summary>
 public class MoneyTests : GameTest
 {
     [Fact]

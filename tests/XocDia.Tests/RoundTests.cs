@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: launch, play, shake, bet, reveal and settle, and the rules a bet rests on.</summary>
+/// <summary>Launch, play, shake, bet, reveal and settle, and the rules a bet rests on.</summary>
 public class RoundTests : GameTest
 {
     static int Rule(bool wins, int pays)

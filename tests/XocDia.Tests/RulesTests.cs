@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The betting spots' payout rules and the forced results they steer the dice with (job 12).</summary>
+/// <summary>The betting spots' payout rules and the forced results they steer the dice with.</summary>
 public class RulesTests : GameTest
 {
     /// <summary>What the live spot pays for that many chips; the game sets each chip at 50.</summary>
