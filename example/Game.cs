@@ -84,11 +84,8 @@ public static class Game
         dice.btnLac = new GameObject("BtnLac");
         dice.txt_NhaCai = new GameObject("NhaCai");
         dice.txt_HayDatCuoc = new GameObject("HayDatCuoc");
-        // Laid out for the shut bowl, as DoiHinhBTN does: the open button is parked below the screen.
-        dice.btnMo.transform.position = new Vector3(6, -8, -1);
-        dice.btnLac.transform.position = new Vector3(6, -4, -1);
-        dice.txt_NhaCai.transform.position = new Vector3(0, 4, -1);
-        dice.txt_HayDatCuoc.transform.position = new Vector3(0, 8, -1);
+        // Laid out for the shut bowl by the game's own DoiHinhBTN: the open button is parked below the screen.
+        dice.DoiHinhBTN();
 
         dice.botController = new GameObject("Bot").AddComponent<BotController>();
         dice.botController.Bot = new List<BotController>();
