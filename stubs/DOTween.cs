@@ -63,7 +63,7 @@ namespace DG.Tweening
 
         static float Lerp(float start, float end, float p)
         {
-            return p >= 1 ? end : start + (end - start) * p;
+            return p >= 1 ? end : Mathf.Lerp(start, end, p);
         }
 
         static Vector3 Lerp(Vector3 start, Vector3 end, float p)
